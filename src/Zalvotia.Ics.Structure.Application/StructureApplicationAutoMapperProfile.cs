@@ -14,7 +14,6 @@ public class StructureApplicationAutoMapperProfile : Profile
         CreateMap<StructureClient, StructureClientDto>();
         CreateMap<StructureInfo, StructureInfoDto>();
         CreateMap<CreateUpdateStructureInfoDto, StructureInfo>(MemberList.None);
-        CreateMap<StructureClient, StructureClientDto>();
         CreateMap<CreateStructureClientDto, StructureClient>(MemberList.None);
         CreateMap<UpdateStructureClientDto, StructureClient>(MemberList.None);
         CreateMap<StructureNode, StructureNodeDto>();
@@ -32,7 +31,6 @@ public class StructureApplicationAutoMapperProfile : Profile
         CreateMap<CreateStructureStrainClientDto, StructureStrainClient>(MemberList.None);
         CreateMap<UpdateStructureStrainClientDto, StructureStrainClient>(MemberList.None);
         CreateMap<StructureStrainData, StructureStrainDataDto>();
-        CreateMap<CreateStructureStrainDataDto, StructureStrainData>(MemberList.None);
         CreateMap<CreateStructureStrainDataDto, StructureStrainData>(MemberList.None);
         CreateMap<StructureStrainAlarmRecord, StructureStrainAlarmRecordDto>();
         CreateMap<CreateStructureStrainAlarmRecordDto, StructureStrainAlarmRecord>(MemberList.None);

@@ -1,0 +1,11 @@
+using Volo.Abp.Application.Services;
+
+namespace Zalvotia.Ics.Structure.Infos;
+
+public interface IStructureClientAppService : IApplicationService;
+
+public interface IStructureInfoAppService : IApplicationService;
+
+public interface IStructureNodeAppService : IApplicationService;
+
+public interface IStructureStrainClientAppService : IApplicationService;

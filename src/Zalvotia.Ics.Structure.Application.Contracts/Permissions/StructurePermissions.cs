@@ -1,0 +1,3 @@
+namespace Zalvotia.Ics.Structure.Permissions;
+
+public static class StructurePermissions;

@@ -1,0 +1,3 @@
+namespace Zalvotia.Ics.Structure.Localization;
+
+public class StructureResource;
