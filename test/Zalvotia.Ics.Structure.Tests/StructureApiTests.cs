@@ -1,0 +1,75 @@
+using System.Net;
+using System.Net.Http.Json;
+using System.Text.Json;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Xunit;
+
+namespace Zalvotia.Ics.Structure;
+
+public class StructureHost : WebApplicationFactory<Program>
+{
+    protected override void ConfigureWebHost(IWebHostBuilder builder) =>
+        builder.UseSetting("ConnectionStrings:Default", $"Data Source={Path.GetTempFileName()}");
+}
+
+public class StructureApiTests(StructureHost host) : IClassFixture<StructureHost>
+{
+    private readonly HttpClient _client = host.CreateClient();
+    private readonly Guid _key = Guid.NewGuid();
+
+    [Fact]
+    public Task Structures_are_kept_and_filtered() =>
+        CrudAsync("structure-info", new { name = $"b{_key}", orderNum = 1 }, new { name = $"b{_key}", orderNum = 2, description = "x" },
+            $"Name={_key}&OrderNum=2&Description=x", $"Name={_key}&OrderNum=1", "all-list");
+
+    [Fact]
+    public Task Gnss_clients_are_kept_and_filtered() =>
+        CrudAsync("structure-client", new { infoId = _key, code = "C1" }, new { infoId = _key, code = "C2" },
+            $"InfoId={_key}&Filter=C2", $"InfoId={_key}&Filter=C1", $"all-list?infoId={_key}");
+
+    [Fact]
+    public async Task Nodes_are_kept_and_listed_through_their_client()
+    {
+        var clientId = Id(await Post("structure-client", new { infoId = _key }));
+        await CrudAsync("structure-node", new { clientId, code = "N1" }, new { clientId, code = "N2" },
+            $"ClientId={clientId}&Filter=N2", $"ClientId={clientId}&Filter=N1", $"all-list?infoId={_key}");
+    }
+
+    [Fact]
+    public Task Strain_clients_are_kept_and_filtered() =>
+        CrudAsync("structure-strain-client", new { deviceNo = $"{_key}", name = "s1" }, new { deviceNo = $"{_key}", name = "s2" },
+            $"Filter={_key}", $"Filter=s1", "all-list");
+
+    private async Task CrudAsync(string service, object create, object update, string hitQuery, string missQuery, string allList)
+    {
+        var id = Id(await Post(service, create));
+        Assert.Equal(id, Id(await Get($"{service}/{id}")));
+        await Call(HttpMethod.Put, $"{service}/{id}", update);
+        Assert.Equal(id, Id(Items(await Get($"{service}?{hitQuery}")).Single()));
+        Assert.Empty(Items(await Get($"{service}?{missQuery}")));
+        if (allList != null)
+        {
+            Assert.Contains(Items(await Get($"{service}/{allList}")), e => Id(e) == id);
+        }
+
+        await Call(HttpMethod.Delete, $"{service}/{id}");
+        await Call(HttpMethod.Get, $"{service}/{id}", status: HttpStatusCode.NotFound);
+    }
+
+    private Task<JsonElement> Get(string url) => Call(HttpMethod.Get, url);
+
+    private Task<JsonElement> Post(string url, object body) => Call(HttpMethod.Post, url, body);
+
+    private async Task<JsonElement> Call(HttpMethod method, string url, object body = null, HttpStatusCode status = HttpStatusCode.OK)
+    {
+        var response = await _client.SendAsync(new(method, "/api/app/" + url) { Content = body == null ? null : JsonContent.Create(body) });
+        Assert.Equal(status, response.StatusCode);
+        var text = await response.Content.ReadAsStringAsync();
+        return text == "" ? default : JsonDocument.Parse(text).RootElement;
+    }
+
+    private static string Id(JsonElement element) => element.GetProperty("id").GetString();
+
+    private static JsonElement[] Items(JsonElement list) => list.GetProperty("items").EnumerateArray().ToArray();
+}
