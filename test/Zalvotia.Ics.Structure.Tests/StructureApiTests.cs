@@ -41,6 +41,45 @@ public class StructureApiTests(StructureHost host) : IClassFixture<StructureHost
         CrudAsync("structure-strain-client", new { deviceNo = $"{_key}", name = "s1" }, new { deviceNo = $"{_key}", name = "s2" },
             $"Filter={_key}", $"Filter=s1", "all-list");
 
+    [Fact]
+    public async Task Upload_computes_strain_and_alarms_once_per_alarm_time()
+    {
+        var clientId = await CreateStrainClientAsync();
+        await Upload("2031-01-01T10:00", 2, 20);
+        Assert.Empty(Items(await Get($"structure-strain-alarm-record?ClientId={clientId}")));
+        await Upload("2031-01-01T10:01", 3, 22);
+        await Upload("2031-01-01T10:02", 3, 22);
+
+        var data = Items(await Get("structure-strain-data?StartTime=2031-01-01&EndTime=2031-01-02"));
+        Assert.Equal(2, data.Count(d => d.GetProperty("e").GetDouble() == 15 && d.GetProperty("value").GetDouble() == 14));
+        Assert.Single(Items(await Get($"structure-strain-alarm-record?ClientId={clientId}")));
+
+        var refused = await Call(HttpMethod.Post, "structure-upload-data", new[] { new { deviceNo = "none" } }, HttpStatusCode.Forbidden);
+        Assert.Equal("DeviceNoNotFound:none", refused.GetProperty("error").GetProperty("message").GetString());
+    }
+
+    [Fact]
+    public async Task Strain_client_is_found_by_device_number()
+    {
+        var clientId = await CreateStrainClientAsync();
+        Assert.Equal(clientId, Id(await Get($"structure-upload-data/strain-client?deviceNo={_key}")));
+    }
+
+    [Fact]
+    public async Task Strain_data_are_listed_by_time()
+    {
+        await CreateStrainClientAsync();
+        await Upload("2032-01-01T10:00", 3, 22);
+        var id = Id(Items(await Get("structure-strain-data?StartTime=2032-01-01&EndTime=2032-01-02")).Single());
+        Assert.Equal(id, Id(await Get($"structure-strain-data/{id}")));
+    }
+
+    [Fact]
+    public Task Strain_alarm_records_are_kept_and_filtered() =>
+        CrudAsync("structure-strain-alarm-record", new { clientId = _key, recordTime = "2033-01-01T10:00" },
+            new { clientId = _key, recordTime = "2033-01-01T12:00" },
+            $"ClientId={_key}&StartTime=2033-01-01T11:00", $"ClientId={_key}&EndTime=2033-01-01T11:00", null);
+
     private async Task CrudAsync(string service, object create, object update, string hitQuery, string missQuery, string allList)
     {
         var id = Id(await Post(service, create));
@@ -56,6 +95,12 @@ public class StructureApiTests(StructureHost host) : IClassFixture<StructureHost
         await Call(HttpMethod.Delete, $"{service}/{id}");
         await Call(HttpMethod.Get, $"{service}/{id}", status: HttpStatusCode.NotFound);
     }
+
+    private async Task<string> CreateStrainClientAsync() => Id(await Post("structure-strain-client",
+        new { infoId = _key, deviceNo = $"{_key}", k = 2, fo = 1, b = 0.5, to = 20, baseValue = 1, alarmValue = 10, alarmTime = 5 }));
+
+    private Task Upload(string recordTime, double fi, double ti) =>
+        Post("structure-upload-data", new[] { new { deviceNo = $"{_key}", recordTime, fi, ti } });
 
     private Task<JsonElement> Get(string url) => Call(HttpMethod.Get, url);
 
