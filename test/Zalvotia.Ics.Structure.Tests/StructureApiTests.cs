@@ -3,7 +3,10 @@ using System.Net.Http.Json;
 using System.Text.Json;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using Volo.Abp.Domain.Repositories;
 using Xunit;
+using Zalvotia.Ics.Structure.Records;
 
 namespace Zalvotia.Ics.Structure;
 
@@ -80,6 +83,45 @@ public class StructureApiTests(StructureHost host) : IClassFixture<StructureHost
             new { clientId = _key, recordTime = "2033-01-01T12:00" },
             $"ClientId={_key}&StartTime=2033-01-01T11:00", $"ClientId={_key}&EndTime=2033-01-01T11:00", null);
 
+    [Fact]
+    public async Task Displacement_alarm_records_are_listed_by_node_and_time()
+    {
+        await InsertAsync(new StructureAlarmRecord { NodeId = _key, RecordTime = new(2034, 1, 1) });
+        await InsertAsync(new StructureAlarmRecord { NodeId = _key, RecordTime = new(2034, 2, 1) });
+        var id = Id(Items(await Get($"structure-alarm-record?NodeId={_key}&StartTime=2034-01-01&EndTime=2034-01-02")).Single());
+        Assert.Equal(id, Id(await Get($"structure-alarm-record/{id}")));
+    }
+
+    [Fact]
+    public async Task Displacement_records_are_read_by_structure_node_and_time()
+    {
+        var nodes = new List<string>();
+        foreach (var infoId in new[] { _key, _key, Guid.NewGuid() })
+        {
+            nodes.Add(Id(await Post("structure-node", new { clientId = Id(await Post("structure-client", new { infoId })) })));
+            await InsertAsync(new StructureRecord { NodeId = Guid.Parse(nodes[^1]), RecordTime = new(2035, 1, 1), De = 1 });
+        }
+
+        await InsertAsync(new StructureRecord { NodeId = Guid.Parse(nodes[0]), RecordTime = new(2035, 2, 1) });
+        var query = $"InfoId={_key}&NodeId={nodes[0]}&StartTime=2035-01-01&EndTime=2035-01-02";
+        foreach (var action in new[] { "node-data-list", "gnss-data" })
+        {
+            var items = Items(await Get($"structure-record/{action}?{query}"));
+            Assert.Equal(nodes[..2].Order(), items.Select(i => Id(i.GetProperty("node"))).Order());
+            Assert.All(items, i => Assert.Equal(1, i.GetProperty("data")[0].GetProperty("e").GetDouble()));
+        }
+
+        Assert.Equal([nodes[0], nodes[0]], Items(await Get($"structure-record/all-list?NodeId={nodes[0]}")).Select(r => r.GetProperty("nodeId").GetString()));
+        Assert.Single(Items(await Get($"structure-record/data-list?{query}")));
+        Assert.Equal(3, Items(await Get($"structure-record?{query}")).Length);
+
+        var strainClientId = await CreateStrainClientAsync();
+        await Upload("2035-01-01T10:00", 3, 22);
+        var strain = Items(await Get($"structure-record/strain-data?{query}")).Single();
+        Assert.Equal(strainClientId, Id(strain.GetProperty("client")));
+        Assert.Equal(1, strain.GetProperty("data").GetArrayLength());
+    }
+
     private async Task CrudAsync(string service, object create, object update, string hitQuery, string missQuery, string allList)
     {
         var id = Id(await Post(service, create));
@@ -101,6 +143,12 @@ public class StructureApiTests(StructureHost host) : IClassFixture<StructureHost
 
     private Task Upload(string recordTime, double fi, double ti) =>
         Post("structure-upload-data", new[] { new { deviceNo = $"{_key}", recordTime, fi, ti } });
+
+    private async Task InsertAsync<TEntity>(TEntity entity)
+    {
+        using var scope = host.Services.CreateScope();
+        await scope.ServiceProvider.GetRequiredService<IRepository<TEntity, Guid>>().InsertAsync(entity, true);
+    }
 
     private Task<JsonElement> Get(string url) => Call(HttpMethod.Get, url);
 
