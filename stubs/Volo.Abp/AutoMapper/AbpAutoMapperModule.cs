@@ -1,7 +1,6 @@
 // Stand-in for ABP's AutoMapper integration, handing on to AutoMapper 14.
 using System.Reflection;
 using AutoMapper;
-using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
 using Volo.Abp.Modularity;
@@ -24,11 +23,6 @@ public class AbpAutoMapperModule : AbpModule
 
             return configuration.CreateMapper();
         });
-    }
-
-    public override void OnApplicationInitialization(IApplicationBuilder app)
-    {
-        app.ApplicationServices.GetRequiredService<IMapper>();
     }
 }
 

@@ -18,7 +18,7 @@ public abstract class ApplicationService : IApplicationService
 
     protected IObjectMapper ObjectMapper => LazyServiceProvider.LazyGetRequiredService<IObjectMapper>();
 
-    protected ICurrentTenant CurrentTenant => LazyServiceProvider.LazyGetRequiredService<ICurrentTenant>();
+    protected CurrentTenant CurrentTenant => LazyServiceProvider.LazyGetRequiredService<CurrentTenant>();
 
     protected AsyncQueryableExecuter AsyncExecuter { get; } = new();
 

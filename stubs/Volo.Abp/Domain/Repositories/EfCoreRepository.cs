@@ -11,9 +11,7 @@ public class EfCoreRepository<TDbContext, TEntity, TKey>(TDbContext dbContext) :
     where TDbContext : DbContext
     where TEntity : class
 {
-    protected TDbContext DbContext { get; } = dbContext;
-
-    protected DbSet<TEntity> DbSet => DbContext.Set<TEntity>();
+    protected DbSet<TEntity> DbSet => dbContext.Set<TEntity>();
 
     public AsyncQueryableExecuter AsyncExecuter { get; } = new();
 
@@ -33,7 +31,7 @@ public class EfCoreRepository<TDbContext, TEntity, TKey>(TDbContext dbContext) :
         await DbSet.AddAsync(entity);
         if (autoSave)
         {
-            await DbContext.SaveChangesAsync();
+            await dbContext.SaveChangesAsync();
         }
 
         return entity;
@@ -42,13 +40,13 @@ public class EfCoreRepository<TDbContext, TEntity, TKey>(TDbContext dbContext) :
     public async Task<TEntity> UpdateAsync(TEntity entity)
     {
         DbSet.Update(entity);
-        await DbContext.SaveChangesAsync();
+        await dbContext.SaveChangesAsync();
         return entity;
     }
 
     public async Task DeleteAsync(TKey id)
     {
         DbSet.Remove(await GetAsync(id));
-        await DbContext.SaveChangesAsync();
+        await dbContext.SaveChangesAsync();
     }
 }

@@ -8,18 +8,9 @@ public interface IMultiTenant
     Guid? TenantId { get; }
 }
 
-public interface ICurrentTenant
-{
-    Guid? Id { get; }
-
-    IDisposable Change(Guid? id);
-}
-
-public class CurrentTenant : ICurrentTenant, ITransientDependency
+public class CurrentTenant : ITransientDependency
 {
     private static readonly AsyncLocal<Guid?> CurrentId = new();
-
-    public Guid? Id => CurrentId.Value;
 
     public IDisposable Change(Guid? id)
     {
