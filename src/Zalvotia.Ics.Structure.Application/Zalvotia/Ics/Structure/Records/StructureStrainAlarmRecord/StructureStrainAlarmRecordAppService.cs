@@ -39,6 +39,9 @@ namespace Zalvotia.Ics.Structure.Records
 		/// 访问权限策略
 		/// </summary>
 		protected override string GetListPolicyName { get; set; } = "Structure.StructureStrainAlarmRecord";
+		protected override string CreatePolicyName { get; set; } = "Structure.StructureStrainAlarmRecord.Create";
+		protected override string UpdatePolicyName { get; set; } = "Structure.StructureStrainAlarmRecord.Update";
+		protected override string DeletePolicyName { get; set; } = "Structure.StructureStrainAlarmRecord.Delete";
 
 		/// <summary>
 		/// 根据请求参数获取查询对象

@@ -22,6 +22,9 @@ namespace Zalvotia.Ics.Structure.Records
 		{
 		}
 
+		protected override string GetPolicyName { get; set; } = "Structure.StructureStrainData";
+		protected override string GetListPolicyName { get; set; } = "Structure.StructureStrainData";
+
 		/// <summary>
 		/// 根据请求参数获取查询对象
 		/// </summary>
