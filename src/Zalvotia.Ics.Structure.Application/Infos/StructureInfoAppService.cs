@@ -32,11 +32,10 @@ public class StructureInfoAppService : CrudAppService<
 
     protected override async Task<IQueryable<StructureInfo>> CreateFilteredQueryAsync(StructureInfoGetListInput input)
     {
-        var queryable = (await base.CreateFilteredQueryAsync(input))
+        return (await base.CreateFilteredQueryAsync(input))
            .WhereIf(!input.Name.IsNullOrWhiteSpace(), x => x.Name.Contains(input.Name))
            .WhereIf(input.OrderNum.HasValue, x => x.OrderNum == input.OrderNum)
            .WhereIf(input.Description != null, x => x.Description == input.Description);
-        return queryable;
     }
 
     public virtual async Task<ListResultDto<StructureInfoDto>> GetAllListAsync()

@@ -34,10 +34,9 @@ public class StructureNodeAppService : CrudAppService<
     protected override async Task<IQueryable<StructureNode>> CreateFilteredQueryAsync(StructureNodeGetListInput input)
     {
 
-        var sd = (await Repository.WithDetailsAsync())
+        return (await Repository.WithDetailsAsync())
             .WhereIf(input.ClientId.HasValue, x => x.ClientId == input.ClientId)
             .WhereIf(!input.Filter.IsNullOrWhiteSpace(), x => (x.Code.Contains(input.Filter) || x.Name.Contains(input.Filter)));
-        return sd;
     }
 
     public virtual async Task<ListResultDto<StructureNodeDto>> GetAllListAsync(Guid? infoId)
