@@ -41,9 +41,9 @@ public class StructureStrainClientAppService : CrudAppService<
     {
         await CheckGetListPolicyAsync();
 
-        var recipes = await Repository.GetListAsync();
+        var clients = await Repository.GetListAsync();
         return new ListResultDto<StructureStrainClientDto>(
-            await MapToGetListOutputDtosAsync(recipes)
+            await MapToGetListOutputDtosAsync(clients)
         );
     }
 }

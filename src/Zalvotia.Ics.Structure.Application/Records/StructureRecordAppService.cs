@@ -110,12 +110,12 @@ namespace Zalvotia.Ics.Structure.Records
             foreach (var client in strainClients)
             {
                 var datas = await StrainDataRepository.GetListAsync(_ => _.DeviceNo == client.DeviceNo && _.RecordTime >= input.StartTime && _.RecordTime < input.EndTime);
-                var structureRecordNodeData = new StructureRecordStrainDataDto()
+                var structureRecordStrainData = new StructureRecordStrainDataDto()
                 {
                     Client = ObjectMapper.Map<StructureStrainClient, StructureStrainClientDto>(client),
                     Data = ObjectMapper.Map<List<StructureStrainData>, List<StructureStrainDataDto>>(datas)
                 };
-                dtos.Add(structureRecordNodeData);
+                dtos.Add(structureRecordStrainData);
             }
 
             return new ListResultDto<StructureRecordStrainDataDto>(dtos);
