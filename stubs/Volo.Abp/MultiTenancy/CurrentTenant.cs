@@ -1,4 +1,4 @@
-// Stand-in for ABP's multi-tenancy.
+// Stand-in for ABP's multi-tenancy: nothing here reads the current tenant, so a change of tenant is an empty scope.
 using Volo.Abp.DependencyInjection;
 
 namespace Volo.Abp.MultiTenancy;
@@ -10,17 +10,12 @@ public interface IMultiTenant
 
 public class CurrentTenant : ITransientDependency
 {
-    private static readonly AsyncLocal<Guid?> CurrentId = new();
+    public IDisposable Change(Guid? id) => new TenantScope();
 
-    public IDisposable Change(Guid? id)
+    private sealed class TenantScope : IDisposable
     {
-        var parentId = CurrentId.Value;
-        CurrentId.Value = id;
-        return new ParentScope(parentId);
-    }
-
-    private sealed class ParentScope(Guid? parentId) : IDisposable
-    {
-        public void Dispose() => CurrentId.Value = parentId;
+        public void Dispose()
+        {
+        }
     }
 }
